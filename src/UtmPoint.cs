@@ -15,7 +15,6 @@ namespace UtmConvert
         public string Zone
         {
             get { return _zone; }
-            set { _zone = value; }
         }
         /// <summary>
         /// A note attached to the point such as "cone"
@@ -23,7 +22,6 @@ namespace UtmConvert
         public string Note
         {
             get { return _note; }
-            set { _note = value; }
         }
         /// <summary>
         /// An identifying handle such as the name of the point
@@ -31,7 +29,6 @@ namespace UtmConvert
         public string Handle
         {
             get { return _handle; }
-            set { _handle = value; }
         }
 
         /// <summary>
