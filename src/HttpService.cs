@@ -40,7 +40,7 @@ namespace UtmConvert
             catch (CommunicationException ex)
             {
                 // updateErrorEvent is always null here, because no handler can subscribe before
-                // the constructor returns, so startup errors are only kept in _status.
+                // the constructor returns, so startup errors are kept in Status.
                 if (updateErrorEvent != null)
                 {
                     updateErrorEvent(ex);
@@ -91,12 +91,16 @@ namespace UtmConvert
         /// with that exception's message.
         /// </summary>
         private string _status = "ok";
+        public string Status
+        {
+            get { return _status; }
+        }
 
         ~HttpService()
         {
             // Runs on the finalizer thread at an unpredictable time, and also runs after an Abort
-            // in the constructor.
-            selfHost.Close();
+            // in the constructor, or after a malformed URI left selfHost unset.
+            if (selfHost != null) selfHost.Close();
         }
     }
 }

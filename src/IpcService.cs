@@ -9,6 +9,10 @@ namespace UtmConvert
     {
 
         private string _status = "ok";                  //current status code
+        public string Status
+        {
+            get { return _status; }
+        }
 
         private ServiceHost serviceHost;
 

@@ -13,6 +13,8 @@ namespace UtmConvert
         {
             HttpService httpService = new HttpService();
             IpcService ipcService = new IpcService();
+            if (httpService.Status != "ok") Console.Error.WriteLine("HTTP service not started: " + httpService.Status);
+            if (ipcService.Status != "ok") Console.Error.WriteLine("Named-pipe service not started: " + ipcService.Status);
 
             DocViewer docViewer = new DocViewer();
             docViewer.viewDocument("help.html");

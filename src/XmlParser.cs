@@ -10,7 +10,7 @@ namespace UtmConvert
 {
     /// <summary>
     /// Reads the XML text held in _fileString and builds a UTM set and a lat/lon set for each point
-    /// set found. Parse and parseGPX replace both lists each time they run.
+    /// set found. Parse and parseGPX reset Status and replace both lists each time they run.
     /// </summary>
     public class XmlParser : Parser
     {
@@ -77,6 +77,7 @@ namespace UtmConvert
         /// </summary>
         public void parseGPX()
         {
+            _status = "ok";
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(_fileString);                                //load the XML file
 
@@ -164,6 +165,7 @@ namespace UtmConvert
         {
             try
             {
+                _status = "ok";
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(_fileString);                                //load the XML file
 
@@ -188,9 +190,9 @@ namespace UtmConvert
                         {
                             // A lat/lon point is added for every child. A UTM point is added only
                             // when the element name is one of the three formats.
-                            lSet.Points.Add(new LatLonPoint(Double.Parse(ptNode.Attributes[0].Value)
+                            lSet.Points.Add(new LatLonPoint(parseDegrees(ptNode.Attributes[0].Value)
                                 , ptNode.Attributes[1].Value
-                                , Double.Parse(ptNode.Attributes[2].Value)
+                                , parseDegrees(ptNode.Attributes[2].Value)
                                 , ptNode.Attributes[3].Value
                                 , format
                                 , ptNode.Attributes[4].Value
@@ -215,6 +217,8 @@ namespace UtmConvert
 
                         lSet.LocationName = cNode.Attributes[0].Value;
                         lSet.Datum = cNode.Attributes[1].Value;
+                        _datum = lSet.Datum;
+                        con.Datum = Datums.datumList.Find(new Predicate<Datum>(datumMatch));
 
                         foreach (XmlNode ptNode in cNode)
                         {
@@ -248,6 +252,14 @@ namespace UtmConvert
                 if (updateErrorEvent != null) updateErrorEvent(e);
                 _status = "Invalid input, malformed data: " + e.Message + "\r\n" + e.StackTrace;
             }
+        }
+
+        /// <summary>
+        /// Turns "44", "44 2.7333" or "44 2 43.998" into decimal degrees.
+        /// </summary>
+        private static double parseDegrees(string value)
+        {
+            return value.Trim().Split(' ').Select((part, i) => Double.Parse(part) / Math.Pow(60, i)).Sum();
         }
 
         /// <summary>

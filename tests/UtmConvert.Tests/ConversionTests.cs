@@ -71,13 +71,17 @@ namespace UtmConvert.Tests
                 "<lat_lon_point_set name=\"Points\" datum=\"NAD83/WGS84\">" +
                 "<ddd_dd lat=\"44.045555\" ns=\"N\" lon=\"123.1017\" ew=\"W\" note=\"cone\" handle=\"p1\"/>" +
                 "<ddd_dd lat=\"33.8688\" ns=\"S\" lon=\"151.2093\" ew=\"E\" note=\"tree\" handle=\"p2\"/>" +
+                "<ddd_mm_ss_ss lat=\"44 2 43.998\" ns=\"N\" lon=\"123 6 6.12\" ew=\"W\" note=\"cone\" handle=\"p3\"/>" +
                 "</lat_lon_point_set>");
             parser.Parse("ddd_dd");
 
             Assert.Equal("ok", parser.Status);
             UtmPointSet utmSet = Assert.Single(parser.UtmPointSetList);
             Assert.Equal("Points", utmSet.LocationName);
-            Assert.Equal(2, Assert.Single(parser.LatLonPointSetList).Points.Count);
+            LatLonPointSet latLon = Assert.Single(parser.LatLonPointSetList);
+            Assert.Equal(3, latLon.Points.Count);
+            Assert.Equal(44.045555, latLon.Points[2].Lat, 1e-6);
+            Assert.Equal(123.1017, latLon.Points[2].Lon, 1e-6);
             UtmPoint eugene = utmSet.Points[0];
             Assert.Equal("10T", eugene.Zone);
             Assert.Equal("cone", eugene.Note);
@@ -86,6 +90,7 @@ namespace UtmConvert.Tests
             Assert.Equal("56H", sydney.Zone);
             Assert.Equal(334368.6, sydney.X, 1.0);
             Assert.Equal(6250948.3, sydney.Y, 1.0);
+            Assert.Equal(491852.5, utmSet.Points[2].X, 1.0);
         }
 
         [Fact]
@@ -105,6 +110,40 @@ namespace UtmConvert.Tests
             Assert.Equal(-33.8688, set.Points[1].Lat, 1e-5);
             Assert.Equal("S", set.Points[1].Ns);
             Assert.Equal(151.2093, set.Points[1].Lon, 1e-5);
+        }
+
+        [Fact]
+        public void UtmPointSetUsesItsOwnDatum()
+        {
+            XmlParser parser = parserFor(
+                "<utm_point_set name=\"Points\" datum=\"NAD27\">" +
+                "<dd_dd x=\"491852.3\" y=\"4876721.3\" zone=\"10T\" note=\"cone\" handle=\"p1\"/>" +
+                "</utm_point_set>");
+            parser.Parse("ddd_dd");
+
+            LatLonPoint point = Assert.Single(Assert.Single(parser.LatLonPointSetList).Points);
+            Assert.Equal(44.045555, point.Lat, 1e-5);
+            Assert.Equal(-123.1017, point.Lon, 1e-5);
+        }
+
+        [Fact]
+        public void ParseAndParseGpxStartOverAfterAFailure()
+        {
+            XmlParser parser = parserFor(
+                "<utm_point_set name=\"Points\" datum=\"NAD83/WGS84\">" +
+                "<dd_dd x=\"491888\" y=\"4876938\" zone=\"10T\" note=\"cone\" handle=\"p1\"/>" +
+                "</utm_point_set>");
+            parser.convertLatLonToUtm("44.045555", 'N', "123.1017", 'W', "ddd", "NAD83/WGS84");
+            parser.Parse("ddd_dd");
+            Assert.Equal("ok", parser.Status);
+            Assert.Single(Assert.Single(parser.LatLonPointSetList).Points);
+
+            parser = parserFor("<gpx><rte><name>Route</name>" +
+                "<rtept lat=\"44.045555\" lon=\"-123.1017\" name=\"p1\" note=\"cone\"/>" +
+                "<rtept lat=\"-33.8688\" lon=\"151.2093\" name=\"p2\" note=\"tree\"/></rte></gpx>");
+            parser.convertLatLonToUtm("44.045555", 'N', "123.1017", 'W', "ddd", "NAD83/WGS84");
+            parser.parseGPX();
+            Assert.Equal(2, Assert.Single(parser.UtmPointSetList).Points.Count);
         }
 
         [Fact]

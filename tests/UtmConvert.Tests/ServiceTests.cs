@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using Xunit;
 
 namespace UtmConvert.Tests
@@ -20,6 +22,16 @@ namespace UtmConvert.Tests
             Assert.Equal(-1, utm.X);
             Assert.Equal(-1, utm.Y);
             Assert.StartsWith("Invalid input, malformed data", service.getStatus());
+        }
+
+        [Fact]
+        public void MalformedUriDoesNotCrashTheFinalizer()
+        {
+            Assert.Throws<UriFormatException>(() => new HttpService("not a uri", "UtmConvertService"));
+            // The test host ignores exceptions on the finalizer thread, so the finalizer is run here,
+            // on a service left as the malformed URI leaves it: with no host.
+            object service = FormatterServices.GetUninitializedObject(typeof(HttpService));
+            typeof(HttpService).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
         }
 
         [Fact]
