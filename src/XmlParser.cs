@@ -218,7 +218,7 @@ namespace UtmConvert
                         lSet.LocationName = cNode.Attributes[0].Value;
                         lSet.Datum = cNode.Attributes[1].Value;
                         _datum = lSet.Datum;
-                        con.Datum = Datums.datumList.Find(new Predicate<Datum>(datumMatch));
+                        con.Datum = Datums.datumList.Find(datumMatch);
 
                         foreach (XmlNode ptNode in cNode)
                         {
@@ -281,7 +281,7 @@ namespace UtmConvert
                 double srclong = 0;
 
                 //get the datum
-                con.Datum = Datums.datumList.Find(new Predicate<Datum>(datumMatch));
+                con.Datum = Datums.datumList.Find(datumMatch);
 
                 // Only the uppercase letters are accepted; 'n' is rejected.
                 if (!(ns == 'N' || ns == 'S') || !(ew == 'E' || ew == 'W')) throw new Exception("Direction string wrong format");
@@ -297,15 +297,13 @@ namespace UtmConvert
                 }
                 else if (format == "ddd_mm_mm")
                 {
-                    string currData = lat;
                     // The value is split at the first space: "44 2.7333" gives "44" and "2.7333".
                     // With no space, IndexOf returns -1 and Substring throws, which the catch
                     // below handles.
-                    string latd = currData.Substring(0, currData.IndexOf(" "));
-                    string latm = currData.Substring(currData.IndexOf(" ") + 1, currData.Length - currData.IndexOf(" ") - 1);
-                    currData = lon;
-                    string lond = currData.Substring(0, currData.IndexOf(" "));
-                    string lonm = currData.Substring(currData.IndexOf(" ") + 1, currData.Length - currData.IndexOf(" ") - 1);
+                    string latd = lat.Substring(0, lat.IndexOf(" "));
+                    string latm = lat.Substring(lat.IndexOf(" ") + 1, lat.Length - lat.IndexOf(" ") - 1);
+                    string lond = lon.Substring(0, lon.IndexOf(" "));
+                    string lonm = lon.Substring(lon.IndexOf(" ") + 1, lon.Length - lon.IndexOf(" ") - 1);
 
                     srclat = ConvertDegRad.getRadians(latd, latm, ns);
                     if (ConvertDegRad.Status != "ok") throw new Exception(ConvertDegRad.Status);
@@ -313,17 +311,15 @@ namespace UtmConvert
                 }
                 else if (format == "ddd_mm_ss_ss")
                 {
-                    string currData = lat;
                     //populate all initial strings
-                    string latd = currData.Substring(0, currData.IndexOf(" "));
+                    string latd = lat.Substring(0, lat.IndexOf(" "));
                     // Uses single spaces: in "44 2 44" the spaces are at 2 and 4, so minutes is
                     // Substring(3, 1) = "2" and seconds is Substring(5, 2) = "44".
-                    string latm = currData.Substring(currData.IndexOf(" ") + 1, currData.IndexOf(" ", currData.IndexOf(" ") + 1) - currData.IndexOf(" ") - 1);
-                    string lats = currData.Substring(currData.IndexOf(" ", currData.IndexOf(" ") + 1) + 1, currData.Length - currData.IndexOf(" ", currData.IndexOf(" ") + 1) - 1);
-                    currData = lon;
-                    string lond = currData.Substring(0, currData.IndexOf(" "));
-                    string lonm = currData.Substring(currData.IndexOf(" ") + 1, currData.IndexOf(" ", currData.IndexOf(" ") + 1) - currData.IndexOf(" ") - 1);
-                    string lons = currData.Substring(currData.IndexOf(" ", currData.IndexOf(" ") + 1) + 1, currData.Length - currData.IndexOf(" ", currData.IndexOf(" ") + 1) - 1);
+                    string latm = lat.Substring(lat.IndexOf(" ") + 1, lat.IndexOf(" ", lat.IndexOf(" ") + 1) - lat.IndexOf(" ") - 1);
+                    string lats = lat.Substring(lat.IndexOf(" ", lat.IndexOf(" ") + 1) + 1, lat.Length - lat.IndexOf(" ", lat.IndexOf(" ") + 1) - 1);
+                    string lond = lon.Substring(0, lon.IndexOf(" "));
+                    string lonm = lon.Substring(lon.IndexOf(" ") + 1, lon.IndexOf(" ", lon.IndexOf(" ") + 1) - lon.IndexOf(" ") - 1);
+                    string lons = lon.Substring(lon.IndexOf(" ", lon.IndexOf(" ") + 1) + 1, lon.Length - lon.IndexOf(" ", lon.IndexOf(" ") + 1) - 1);
 
                     srclat = ConvertDegRad.getRadians(latd, latm, lats, ns);
                     if (ConvertDegRad.Status != "ok") throw new Exception(ConvertDegRad.Status);
@@ -335,9 +331,7 @@ namespace UtmConvert
                 {
                     //convert the radian values to UTM points
                     con.convertLatLonToUtm(srclat, srclong);
-                    utm = new Point(con.x, con.y);
-
-                    return utm;
+                    return new Point(con.x, con.y);
                 }
                 else
                 {
