@@ -88,7 +88,7 @@ namespace UtmConvert
                 + (61 - 58 * t + t * t + 600 * c - 330 * ep2) * Math.Pow(A, 6) / 720));
             if (lat < 0) _y += falseNorthing;
 
-            _zone = zoneNumber.ToString() + bands[Math.Min(19, (int)Math.Floor((latDeg + 80) / 8))];
+            _zone = zoneNumber.ToString() + bands[Math.Min(bands.Length - 1, (int)Math.Floor((latDeg + 80) / 8))];
         }
 
         /// <summary>
