@@ -9,7 +9,7 @@ namespace UtmConvert
     public partial class DocViewer : Form
     {
         /// <summary>
-        /// DocVIewwer constructor
+        /// DocViewer constructor
         /// </summary>
         public DocViewer()
         {
